@@ -99,4 +99,15 @@ public class PlayerData
 
     public static int HP_Potion;
     public static int Mana_Potion;
+
+    /// <summary>
+    /// Reads back every int field of PlayerData and Upgrade that is saved under its own name.
+    /// </summary>
+    public static void Load()
+    {
+        foreach (System.Type type in new[] { typeof(PlayerData), typeof(Upgrade) })
+            foreach (System.Reflection.FieldInfo field in type.GetFields())
+                if (field.FieldType == typeof(int))
+                    field.SetValue(null, UnityEngine.PlayerPrefs.GetInt(field.Name, (int)field.GetValue(null)));
+    }
 }
