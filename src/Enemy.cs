@@ -768,6 +768,7 @@ public class Enemy : MonoBehaviour {
             if (!bShield)
             {
                 bGrabbed = true;
+                Player.bGrabbed = true;
 
                 // This grab count must be matched by the decrement in Dead.
                 Player.GrabbedEnemy++;

@@ -193,8 +193,8 @@ public class GameEngine : MonoBehaviour {
 	}
 
 	public void Scoring (int score) {
-		// Practice rounds keep no score.
-		if (gameType == GameType.ARCADE || gameType == GameType.GRAB)
+		// Practice rounds, and a round that is over, keep no score.
+		if ((gameType == GameType.ARCADE || gameType == GameType.GRAB) && !bGameOver)
 			Score += score;
 	}
 
@@ -202,7 +202,10 @@ public class GameEngine : MonoBehaviour {
 		txt_Gold.text = Gold.ToString();
 	}
 
+	// Fever spends no mana.
 	public void MinusMana (int mana) {
+		if (Fever)
+			return;
 		Mana -= mana;
 		if (Mana < 0)
 			Mana = 0;

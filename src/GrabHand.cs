@@ -19,7 +19,7 @@ public class GrabHand : MonoBehaviour {
 
 	IEnumerator Strike () {
 		yield return new WaitForSeconds(strikeTime);
-		if (!bHit && !GameEngine.Fever && GameEngine.gameType == GameType.ARCADE)
+		if (!bHit && GameEngine.gameType == GameType.ARCADE)
 			GameObject.Find("GameEngine").GetComponent<GameEngine>().MinusMana(GameEngine.AttackCost);
 		gameObject.SetActive(false);
 	}

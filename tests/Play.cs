@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,4 +38,32 @@ public static class Play
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
+
+	// Plays frame by frame until the condition holds, for at most the seconds given.
+	public static bool Until(Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Time.deltaTime)
+		{
+			if (condition()) return true;
+			Input("wait 0.02");
+		}
+		return condition();
+	}
+	public static ObjectPool Pool => Find("ObjectPool").GetComponent<ObjectPool>();
+	public static GameObject Spawned(string name) => Engine.Active.First(o => o.name == name + "(Clone)");
+
+	// A round with one enemy on the field at (x, y): the minion, or the hero named.
+	public static GameObject OneEnemy(string scene, float x, float y, string hero = null, string character = "blitz")
+	{
+		Load(scene, character);
+		Pool.MinionMax = hero == null ? 1 : 0;
+		Pool.HeroMax = hero == null ? 0 : 1;
+		if (hero != null)
+			Global.Heroes = new[] { Global.Heroes.First(h => h.name == hero) };
+		Input("wait 1.1");
+		Pool.MinionMax = Pool.HeroMax = 0;
+		GameObject enemy = Spawned(hero ?? "Minion");
+		enemy.transform.position = new Vector3(x, y, y);
+		return enemy;
+	}
 }
