@@ -81,12 +81,9 @@ public static class Host
 	static void Frame(params Touch[] touches)
 	{
 		Input.Touches.Clear();
-		GameObject pad = GameObject.Find("Joystick");
+		UIJoystick pad = GameObject.Find("Joystick")?.GetComponent<UIJoystick>();
 		if (stick != null && pad != null)
-		{
-			Vector3 at = pad.transform.position + (Vector3)(stick.Value * pad.GetComponent<UIJoystick>().radius);
-			Input.Touches.Add(Touch(at.x, at.y, TouchPhase.Stationary));
-		}
+			Input.Touches.Add(new Touch { position = pad.Center + stick.Value * pad.radius, phase = TouchPhase.Stationary });
 		Input.Touches.AddRange(touches);
 		Engine.Step();
 		Input.Keys.Clear();

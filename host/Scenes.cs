@@ -71,6 +71,8 @@ public static class Scenes
 		Global.Leblanc_ReturnEffect = Prefab("Leblanc_ReturnEffect", 0, typeof(ParticleDestroy));
 		Global.Flash = Prefab("FlashEffect", 0, typeof(ParticleDestroy));
 		Global.MoveArrow = Box(Prefab("MoveArrow", 0, typeof(ParticleDestroy)), 0.5f, 0.5f, false);
+		Global.Flash.SetActive(false);
+		Global.MoveArrow.SetActive(false);
 		Global.Lightning = Box(Prefab("Lightning", 12, typeof(GrabHand)), 2, 2, true);
 		Global.ThreshAttack = Box(Prefab("ThreshAttack", 12, typeof(GrabHand)), 2, 2, true);
 		Global.NautilAttack = Box(Prefab("NautilAttack", 12, typeof(GrabHand)), 2, 2, true);

@@ -750,13 +750,13 @@ public class Player : MonoBehaviour {
 
             float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
 
-            // Atan2 never returns more than 180, so only the angle < 0 test can snap the result.
-            // Downward aims become 0, which is to the right.
-            if (angle > 180f && angle < 270f)
+            // As in DragGrab, a downward aim on the left (-90 to -180) snaps to 180 and one on the
+            // right (0 to -90) snaps to 0.
+            if (angle > -180f && angle < -90f)
             {
                 angle = 180f;
             }
-            else if (angle < 0f || angle > 270)
+            else if (angle < 0f && angle > -90f)
             {
                 angle = 0f;
             }
@@ -941,6 +941,8 @@ public class Player : MonoBehaviour {
 	{
 
         //GET AVERAGE POSITION BETWEEN QUEUE STACK (ALWAYS NEW POSITION IS ADDED, MORE OLD POSITION IS AUTOMATICALLY REMOVED)
+        x = 0;
+        y = 0;
         for (int j = QueueStack - 1; j > 0; j--)
 		{
 			// playerPos[QueueStack - 1] is read, so at least 20 samples must have been recorded
@@ -1028,7 +1030,7 @@ public class Player : MonoBehaviour {
     {
         // While bZhonya is set, the automatic grab loop is not restarted.
         if (player.bZhonya)
-            StopCoroutine(GrabTimer());
+            StopAllCoroutines();
         else
             StartCoroutine(GrabTimer());
     }

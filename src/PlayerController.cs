@@ -419,6 +419,7 @@ public class PlayerController : MonoBehaviour
     void FixedUpdate()
     {
         Move();
+        TouchMove();
         SkillTimer();
 
         UseSkill();
@@ -464,7 +465,7 @@ public class PlayerController : MonoBehaviour
 
     /// <summary>
     /// Joystick steering, active only in OnPad mode. Pure vertical input, with dir.x exactly 0,
-    /// moves nothing, because translation sits inside the x-sign branches.
+    /// takes the rightward branch, so it moves too.
     /// </summary>
     void Move()
     {
@@ -480,7 +481,7 @@ public class PlayerController : MonoBehaviour
                     {
                         anim.SetTrigger("isWalk");
                     }
-                    if (joystick.dir.x > 0)
+                    if (joystick.dir.x >= 0)
                     {
                         trans.Translate(joystick.dir.x * movementSpeed * 1f, joystick.dir.y * movementSpeed, 0.0f);
                         // A negative x scale mirrors the sprite for rightward movement.
@@ -511,7 +512,7 @@ public class PlayerController : MonoBehaviour
                     {
                         anim.SetTrigger("isWalk");
                     }
-                    if (joystick.dir.x > 0)
+                    if (joystick.dir.x >= 0)
                     {
                         trans.Translate(joystick.dir.x * movementSpeed * 1f, joystick.dir.y * movementSpeed, 0.0f);
                         trans.localScale = new Vector3(-1.2f, 1.2f, 1.2f);
@@ -585,6 +586,13 @@ public class PlayerController : MonoBehaviour
 
                         bMoving = true;
                     }
+                }
+
+                // Walks toward the touched point until it is reached.
+                if (bMoving)
+                {
+                    trans.position = Vector3.MoveTowards(trans.position, pos, movementSpeed);
+                    bMoving = trans.position != pos;
                 }
             }
         }
@@ -1133,6 +1141,7 @@ public class PlayerController : MonoBehaviour
                 else
                 {
                     bGrabbed = true;
+                    Player.bGrabbed = true;
                     Player.GrabbedEnemy++;
 
                     // A real catch cancels any pending shield rearm.

@@ -33,9 +33,11 @@ public class UIButton : MonoBehaviour
 // A joystick held by a touch on its pad: dir points from its centre to the touch, at most 1 long.
 public class UIJoystick : MonoBehaviour
 {
-	public float radius = 1.5f;
+	public float radius = 60;
 	public bool isPressed;
 	public Vector2 dir;
+
+	public Vector2 Center => Camera.main.WorldToScreenPoint(transform.position);
 
 	void Update()
 	{
@@ -44,7 +46,7 @@ public class UIJoystick : MonoBehaviour
 		for (int i = 0; i < Input.touchCount; i++)
 		{
 			Touch touch = Input.GetTouch(i);
-			Vector2 offset = (Camera.main.ScreenToWorldPoint(touch.position) - transform.position) / radius;
+			Vector2 offset = (touch.position - Center) / radius;
 			if (offset.magnitude <= 2 && touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
 			{
 				isPressed = true;

@@ -187,6 +187,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) => Stop(c => c.name == methodName);
 		public void StopCoroutine(IEnumerator routine) => Stop(c => c.routine == routine);
 		public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
+		public void StopAllCoroutines() => Stop(c => true);
 		internal void Stop(Func<Coroutine, bool> which)
 		{
 			foreach (Coroutine c in Engine.routines.Where(c => c.owner == this && which(c)))
