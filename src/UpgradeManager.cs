@@ -118,6 +118,7 @@ public class UpgradeManager : MonoBehaviour
 	/// </summary>
 	void Start ()
 	{
+		PlayerData.Load();
 
 		HP_Cost = HP_BaseCost * (Upgrade.HP_Level + 1);
 		Mana_Cost = Mana_BaseCost * (Upgrade.Mana_Level + 1);
