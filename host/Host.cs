@@ -91,7 +91,7 @@ public static class Host
 
 	public static void Show(TextWriter output)
 	{
-		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "time {0:0.00}", Engine.Now));
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "time {0:0.00}", Time.time));
 		foreach (GameObject go in Engine.Active)
 		{
 			UILabel label = go.GetComponent<UILabel>();

@@ -205,7 +205,7 @@ namespace UnityEngine
 		float resumeTime;
 		Coroutine waitFor;
 
-		internal bool Ready => !done && Engine.frame >= resumeFrame && Engine.time >= resumeTime - 0.0001f && (waitFor == null || waitFor.done);
+		internal bool Ready => !done && Engine.frame >= resumeFrame && Time.time >= resumeTime - 0.0001f && (waitFor == null || waitFor.done);
 
 		internal void Advance()
 		{
@@ -220,7 +220,7 @@ namespace UnityEngine
 			}
 			if (done) return;
 			resumeFrame = Engine.frame + 1;
-			resumeTime = routine.Current is WaitForSeconds w ? Engine.time + w.seconds : 0;
+			resumeTime = routine.Current is WaitForSeconds w ? Time.time + w.seconds : 0;
 			waitFor = routine.Current as Coroutine;
 		}
 	}
