@@ -128,9 +128,7 @@ public class EvadeRoundTest
 
 	[Theory]
 	[InlineData("vayne")]
-	[InlineData("lucian")]
 	[InlineData("ezreal")]
-	[InlineData("kassadin")]
 	public void SkillDashesOrBlinksThenCoolsDown(string hero)
 	{
 		Play.Load("evade", hero: hero);

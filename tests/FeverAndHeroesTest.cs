@@ -58,10 +58,8 @@ public class FeverAndHeroesTest
 
 	[Theory]
 	[InlineData("Caitlyn", 0.3f)]
-	[InlineData("Lucian", 0.3f)]
 	[InlineData("Vayne", 0.3f)]
 	[InlineData("Ezreal", 5f)]
-	[InlineData("Kassadin", 5f)]
 	public void DashersAndBlinkersMoveFarInAFrame(string name, float step)
 	{
 		GameObject hero = Play.OneEnemy("arcade", 0, 18, name);

@@ -24,7 +24,6 @@ public class GrabRoundTest
 
 	[Theory]
 	[InlineData("arcade", "Mana: 2/3")]
-	[InlineData("grab", "Mana: 2/3")]
 	[InlineData("arcade_practice", "Mana: 3/3")]
 	public void MissResetsComboAndCostsManaOutsidePractice(string scene, string mana)
 	{

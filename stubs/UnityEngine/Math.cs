@@ -79,7 +79,6 @@ namespace UnityEngine
 		public const float Rad2Deg = 57.29578f;
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
-		public static float Abs(float f) => Math.Abs(f);
 		public static float Min(float a, float b) => Math.Min(a, b);
 		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
