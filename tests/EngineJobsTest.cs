@@ -36,7 +36,7 @@ public class EngineJobsTest
 		Play.Input("wait 0.1");
 		GameObject gold = Object.Instantiate(Global.GoldUI);
 		gold.transform.localPosition = new Vector3(10, 20, 0);
-		GameObject warning = Play.Find("InGameUI").transform.Find("NotEnoughMana").gameObject;
+		GameObject warning = GameObject.Find("InGameUI").transform.Find("NotEnoughMana").gameObject;
 		warning.SetActive(true);
 		Play.Input("wait 0.5");
 		Assert.True(gold.activeSelf);

@@ -5,7 +5,7 @@ using Xunit;
 // The evade round: the user steers a dodging hero while the AI grabber throws at it.
 public class EvadeRoundTest
 {
-	static GameObject Hero => Play.Find("Hero");
+	static GameObject Hero => GameObject.Find("Hero");
 	static float Hp => Play.Spawned("Evade_Player_HPBar").GetComponent<UIProgressBar>().value;
 
 	// Lets the AI's throws pass through the hero.
@@ -75,7 +75,7 @@ public class EvadeRoundTest
 		Play.Input("wait 2");
 		Hero.transform.position = new Vector3(-5, -12, 0);
 		Play.Input("wait 1.2");
-		Assert.Equal(90, Play.Find("Blitzcrank").GetComponent<Player>().GrabWeapon.transform.eulerAngles.z, 3);
+		Assert.Equal(90, GameObject.Find("Blitzcrank").GetComponent<Player>().GrabWeapon.transform.eulerAngles.z, 3);
 	}
 
 	[Fact]

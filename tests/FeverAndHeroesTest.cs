@@ -37,7 +37,7 @@ public class FeverAndHeroesTest
 	public void CatchesFillTheGaugeThatFiresTheUltimate()
 	{
 		Play.OneEnemy("arcade", 0, 6);
-		Play.Find("GameEngine").GetComponent<GameEngine>().UltStatus(9);
+		GameObject.Find("GameEngine").GetComponent<GameEngine>().UltStatus(9);
 		Assert.Contains("Ult 15", Play.Input("drag 0 -3 0 6; wait 0.5; show"));
 		Assert.DoesNotContain("Ult 15", Play.Input("wait 1; show"));
 	}
@@ -49,7 +49,7 @@ public class FeverAndHeroesTest
 	public void UltimateHurtsSlowsOrHoldsEnemies(string character, string effect)
 	{
 		GameObject hero = Play.OneEnemy("arcade", 2, 12, "Annie", character);
-		Play.Find("GameEngine").GetComponent<GameEngine>().UltStatus(10);
+		GameObject.Find("GameEngine").GetComponent<GameEngine>().UltStatus(10);
 		Play.Input("wait 0.1");
 		Assert.Equal(2f / 3, Play.Spawned("HpBar").GetComponent<UIProgressBar>().value, 3);
 		if (effect != null)

@@ -86,7 +86,7 @@ public class GrabRoundTest
 		GameEngine.Score = 7;
 		GameEngine.Gold = 5;
 		Assert.Contains("HP: 2/3", Play.Input("wait 0.5; show"));
-		GameObject engine = Play.Find("GameEngine");
+		GameObject engine = GameObject.Find("GameEngine");
 		engine.GetComponent<GameEngine>().Damaged(3);
 		engine.GetComponent<GameEngine>().Damaged(3);
 		string screen = Play.Input("drag 0 -3 0 8; wait 0.5; show");

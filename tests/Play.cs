@@ -37,8 +37,6 @@ public static class Play
 		return Input(commands);
 	}
 
-	public static GameObject Find(string name) => GameObject.Find(name);
-
 	// Plays frame by frame until the condition holds, for at most the seconds given.
 	public static bool Until(Func<bool> condition, float seconds)
 	{
@@ -49,7 +47,7 @@ public static class Play
 		}
 		return condition();
 	}
-	public static ObjectPool Pool => Find("ObjectPool").GetComponent<ObjectPool>();
+	public static ObjectPool Pool => GameObject.Find("ObjectPool").GetComponent<ObjectPool>();
 	public static GameObject Spawned(string name) => Engine.Active.First(o => o.name == name + "(Clone)");
 
 	// A round with one enemy on the field at (x, y): the minion, or the hero named.

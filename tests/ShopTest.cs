@@ -12,7 +12,7 @@ public class ShopTest
 		return Play.Input("wait 0.1; show");
 	}
 
-	static bool Buyable(string name) => Play.Find(name).GetComponent<UIButton>().enabled;
+	static bool Buyable(string name) => GameObject.Find(name).GetComponent<UIButton>().enabled;
 
 	[Fact]
 	public void ShopOpensOnBlitzWithLevelZeroPricesAndGold()
