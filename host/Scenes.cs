@@ -131,11 +131,12 @@ public static class Scenes
 		Box(hero, 1, 1.5f, false);
 		engine.Dodger = hero.AddComponent<PlayerController>();
 
-		Button("Skill", 6, -9).AddComponent<ButtonSound>().sound = new AudioClip { name = "Button" };
+		var click = new AudioClip { name = "Button" };
+		Button("Skill", 6, -9).AddComponent<ButtonSound>().sound = click;
 		Make("CoolTime", 5, 6, -9).AddComponent<UISprite>();
 		Label("Label_Cooltime", null, true);
 		Make("SkillButton_Circle", 5, 6, -9);
-		Button("Flash", 3.5f, -9).AddComponent<ButtonSound>().sound = new AudioClip { name = "Button" };
+		Button("Flash", 3.5f, -9).AddComponent<ButtonSound>().sound = click;
 		Make("Flash_CoolTime", 5, 3.5f, -9).AddComponent<UISprite>();
 		Label("Label_FlashCooltime", null, true);
 		Button("Zhonya", 6, -6.5f);
