@@ -12,12 +12,12 @@ public static class Host
 
 	public static int Main(string[] args)
 	{
-		if (args.Length == 0 || !Scenes.Names.Contains(args[0]))
+		string Option(string name, string fallback) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault() ?? fallback;
+		if (args.Length == 0 || !Scenes.Names.Contains(args[0]) || !Scenes.Characters.Contains(Option("--char", "blitz")) || !Scenes.Heroes.Contains(Option("--hero", "vayne")))
 		{
 			Console.Error.WriteLine("usage: SCENE [--char blitz|thresh|nautilus] [--hero vayne|lucian|ezreal|kassadin|zed|leblanc] [--press] [--seed N]; SCENE is one of " + string.Join(", ", Scenes.Names));
 			return 2;
 		}
-		string Option(string name, string fallback) => args.SkipWhile(a => a != name).Skip(1).FirstOrDefault() ?? fallback;
 		Scenes.Load(args[0], Option("--char", "blitz"), Option("--hero", "vayne"), args.Contains("--press"), int.Parse(Option("--seed", "1")));
 		Run(Console.In, Console.Out);
 		return 0;
@@ -99,6 +99,8 @@ public static class Host
 			if (label != null)
 				output.WriteLine((parent != null && parent.parent != null ? parent.gameObject.name + "/" : "") + go.name + ": " + label.text);
 		}
+		foreach (GameObject go in Engine.Active.Where(o => o.GetComponent<UIProgressBar>() != null))
+			output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.00}", go.name, go.GetComponent<UIProgressBar>().value));
 		foreach (GameObject go in Engine.Active.Where(o => o.GetComponent<BoxCollider2D>() != null))
 			output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} {1} ({2:0.00}, {3:0.00})", go.name, go.layer, go.transform.position.x, go.transform.position.y));
 	}

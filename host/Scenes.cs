@@ -27,6 +27,7 @@ public static class Scenes
 			BuildShop();
 		else
 			BuildRound();
+		Engine.Begin();
 	}
 
 	static void BuildRound()

@@ -21,6 +21,13 @@ public class EngineJobsTest
 	}
 
 	[Fact]
+	public void AnOptionValueNotInItsListGetsTheUsageLine()
+	{
+		Assert.Equal(2, Host.Main(new[] { "arcade", "--char", "blitzz" }));
+		Assert.Equal(2, Host.Main(new[] { "evade", "--hero", "vayn" }));
+	}
+
+	[Fact]
 	public void ButtonSoundPlaysOnlyWhileSoundIsOn()
 	{
 		Play.Load("evade");

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -6,6 +7,7 @@ using Xunit;
 public class EvadeRoundTest
 {
 	static GameObject Hero => GameObject.Find("Hero");
+	static readonly Regex Packs = new Regex(@"Evade_\w+\(Clone\) ");
 	static float Hp => Play.Spawned("Evade_Player_HPBar").GetComponent<UIProgressBar>().value;
 
 	// Lets the AI's throws pass through the hero.
@@ -15,8 +17,9 @@ public class EvadeRoundTest
 	public void HeroStartsOnTopDrainsHpAndWalksByStickInAnyDirection()
 	{
 		Play.Load("evade");
-		Assert.Contains("Hero 9 (0.00, 16.50)", Play.Input("wait 1; show"));
-		Assert.Equal(0.9f, Hp, 2);
+		string screen = Play.Input("wait 1; show");
+		Assert.Contains("Hero 9 (0.00, 16.50)", screen);
+		Assert.Contains("Evade_Player_HPBar(Clone): 0.90", screen);
 		Play.Input("stick 0 -1; wait 1");
 		Assert.Equal(0, Hero.transform.position.x);
 		Assert.Equal(11.6f, Hero.transform.position.y, 3);
@@ -51,8 +54,7 @@ public class EvadeRoundTest
 	[Fact]
 	public void MissedThrowsComeBackAndFollowEachOther()
 	{
-		Play.Load("evade");
-		Upgrade.Evade_HP_Level = 10;
+		Play.Load("evade", saved: "Evade_HP_Level=10");
 		Play.Input("wait 0.1");
 		Untouchable();
 		string screen = Play.Input("wait 20; show");
@@ -97,9 +99,7 @@ public class EvadeRoundTest
 	[Fact]
 	public void PacksHealPayAndCutCooldownsThenComeBack()
 	{
-		Play.Load("evade");
-		PlayerData.bSpirit = 1;
-		PlayerData.SpiritLevel = 5;
+		Play.Load("evade", saved: "bSpirit=1\nSpiritLevel=5");
 		Play.Input("wait 0.1");
 		Untouchable();
 		Play.Input("stick 1 0; key D; stick off; wait 2.9");
@@ -117,8 +117,8 @@ public class EvadeRoundTest
 		Assert.Contains("Gold: 15", screen);
 		Assert.Contains("Label_Gold(Clone): +15", screen);
 		Assert.DoesNotContain("Label_Cooltime", screen);
-		Assert.DoesNotContain("Evade_", screen);
-		Assert.Equal(3, Play.Input("wait 3; show").Split("Evade_").Length - 1);
+		Assert.Empty(Packs.Matches(screen));
+		Assert.Equal(3, Packs.Matches(Play.Input("wait 3; show")).Count);
 
 		Hero.transform.position = new Vector3(0, -9.5f, 0);
 		Play.Input("wait 0.1");
@@ -166,8 +166,7 @@ public class EvadeRoundTest
 	[Fact]
 	public void ZhonyaFreezesTheHeroAndPausesTheThrows()
 	{
-		Play.Load("evade");
-		PlayerData.bZhonya = 1;
+		Play.Load("evade", saved: "bZhonya=1");
 		string screen = Play.Input("wait 2; click Zhonya; stick 1 0; wait 2");
 		Assert.Equal(new Vector3(0, 16.5f, 0), Hero.transform.position);
 		Assert.DoesNotContain("sfx GrabStart", screen);
@@ -180,8 +179,7 @@ public class EvadeRoundTest
 	[Fact]
 	public void BansheeShieldTakesOneCatch()
 	{
-		Play.Load("evade");
-		PlayerData.bVansh = 1;
+		Play.Load("evade", saved: "bVansh=1");
 		Assert.Contains("Banshee(Clone) 0 (0.00, 16.50)", Play.Input("wait 2; show"));
 		string screen = Play.Input("wait 2.5; show");
 		Assert.Contains("sfx GrabStart", screen);

@@ -12,10 +12,13 @@ public static class Play
 {
 	public static string Prefs;
 
-	public static void Load(string scene, string character = "blitz", string hero = "vayne", bool press = false, bool keepPrefs = false)
+	// Saved progress, given as the prefs file's lines, is in place before the scene loads, as on a phone.
+	public static void Load(string scene, string character = "blitz", string hero = "vayne", bool press = false, bool keepPrefs = false, string saved = null)
 	{
 		if (!keepPrefs)
 			Prefs = Path.GetTempFileName();
+		if (saved != null)
+			File.WriteAllText(Prefs, saved);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);
 		foreach (Type type in new[] { typeof(PlayerData), typeof(Upgrade) })
 			foreach (var field in type.GetFields())

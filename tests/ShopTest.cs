@@ -7,8 +7,7 @@ public class ShopTest
 {
 	static string OpenShop(string saved)
 	{
-		Play.Load("shop");
-		File.WriteAllText(Play.Prefs, saved);
+		Play.Load("shop", saved: saved);
 		return Play.Input("wait 0.1; show");
 	}
 
@@ -30,7 +29,8 @@ public class ShopTest
 	[Fact]
 	public void BuyingSpendsGoldRaisesTheLevelAndSavesBoth()
 	{
-		OpenShop("Gold=1000\nThresh_HP_Level=4");
+		// The first command comes before any frame: loading has already read the saved gold and set the prices.
+		Play.Load("shop", saved: "Gold=1000\nThresh_HP_Level=4");
 		string screen = Play.Input("click HP_Upgrade; show");
 		Assert.Contains("\nGold: 900", screen);
 		Assert.Contains("Page_Blitz/HP_Level: Lv.1", screen);
