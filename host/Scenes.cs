@@ -103,6 +103,7 @@ public static class Scenes
 		Player player = go.AddComponent<Player>();
 		player.Hand = Make("Hand", 0, 0, -10, go);
 		player.GrabWeapon = Box(Make("GrabWeapon", 11, 0, -10, go), 1, 1, true);
+		player.trail = player.GrabWeapon.AddComponent<TrailRenderer>();
 		player.DirectionArrow = Make("DirectionArrow", 0, 0, -10, go);
 		player.Ult = Box(Make("Ult", 15, 0, 5, go), 20, 34, true);
 		player.Ult.SetActive(false);

@@ -482,6 +482,7 @@ public class Enemy : MonoBehaviour {
     {
         yield return new WaitForSeconds(1f);
         Destroy(Distortion);
+        bSigil = false;
         StartCoroutine("SkillTimer");
     }
 
@@ -904,12 +905,17 @@ public class Enemy : MonoBehaviour {
                     break;
 
                 case CharacterType.Thresh:
-                    prevSlowSpeed = Speed;
                     // Thresh cuts speed to 10% for 6 s. For example, 8 becomes 0.8, and Slow
-                    // restores the saved value.
-                    Speed *= 0.1f;
+                    // restores the saved value. A hit while slowed only restarts the 6 s.
+                    if (!bSlow)
+                    {
+                        prevSlowSpeed = Speed;
+                        Speed *= 0.1f;
+                    }
+                    bSlow = true;
                     HP -= 1;
 
+                    StopCoroutine("Slow");
                     StartCoroutine("Slow");
 
                     if(Type == 2)
@@ -947,7 +953,8 @@ public class Enemy : MonoBehaviour {
             if (HPBar != null)
                 HPBar.GetComponent<UIProgressBar>().value = (float)HP / (float)HPMax;
 
-            if (HP <= 0)
+            // A grabbed enemy has died above already.
+            if (HP <= 0 && !bDead)
             {
                 HP = 0;
                 Dead();

@@ -27,7 +27,7 @@ public class Player : MonoBehaviour {
     public LineRenderer Line;
 
     //TRAIL RENDERER TO DISPLAY GRAB PATH
-    TrailRenderer trail;
+    public TrailRenderer trail;
 
     //PLAYER PROPERTIES
     int QueueStack = 20;
@@ -943,24 +943,23 @@ public class Player : MonoBehaviour {
         //GET AVERAGE POSITION BETWEEN QUEUE STACK (ALWAYS NEW POSITION IS ADDED, MORE OLD POSITION IS AUTOMATICALLY REMOVED)
         x = 0;
         y = 0;
-        for (int j = QueueStack - 1; j > 0; j--)
+        for (int j = playerPos.Count - 1; j > 0; j--)
 		{
-			// playerPos[QueueStack - 1] is read, so at least 20 samples must have been recorded
-			// before Aim runs.
+			// Only the samples recorded since the last grab are read; there may be fewer than 20.
 			x += playerPos[j].x - playerPos[j - 1].x;
             y += playerPos[j].y - playerPos[j - 1].y;
             
 		}
         if (GameEngine.character == CharacterType.Thresh)
         {
-            // The summed frame-to-frame movement is divided by the 19 gaps between 20 samples,
-            // giving the average step per frame. For example, a total of 3.8 units in x gives an x
-            // step of 0.2.
-            avg = new Vector3(x / (QueueStack - 1), y / (QueueStack - 1), 0);
+            // The summed frame-to-frame movement is divided by the gaps between the samples (19
+            // for 20), giving the average step per frame. For example, a total of 3.8 units in x
+            // over 20 samples gives an x step of 0.2.
+            avg = new Vector3(x / Mathf.Max(playerPos.Count - 1, 1), y / Mathf.Max(playerPos.Count - 1, 1), 0);
         }
         else
         {
-            avg = new Vector3(x / (QueueStack - 1), y / (QueueStack - 1), 0);
+            avg = new Vector3(x / Mathf.Max(playerPos.Count - 1, 1), y / Mathf.Max(playerPos.Count - 1, 1), 0);
         }
 		
 		//make it less accurate

@@ -443,8 +443,8 @@ public class PlayerController : MonoBehaviour
         }
 
         // The keyboard mirrors the skill and Flash buttons. It bypasses the buttons, so it checks
-        // the cooldown flags itself. D wins when both keys are held.
-        if (Input.GetKey(KeyCode.D))
+        // the cooldown flags itself. D acts once a press, and wins over F on the frame it is pressed.
+        if (Input.GetKeyDown(KeyCode.D))
         {
             if (!bGrabbed && !usedSkill)
             {

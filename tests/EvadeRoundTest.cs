@@ -60,6 +60,13 @@ public class EvadeRoundTest
 		string screen = Play.Input("wait 20; show");
 		Assert.InRange(screen.Split("sfx GrabStart").Length - 1, 4, 10);
 		Assert.DoesNotContain("Result", screen);
+
+		// A throw that follows a return within a few frames still leaves the hand.
+		Player grabber = GameObject.Find("Blitzcrank").GetComponent<Player>();
+		Assert.True(Play.Until(() => grabber.playerPos.Count < 5, 5));
+		grabber.StartGrab();
+		Play.Input("wait 0.2");
+		Assert.True(grabber.bGrabStart);
 	}
 
 	[Fact]
@@ -150,6 +157,16 @@ public class EvadeRoundTest
 		Play.Input("click Skill; wait 0.1");
 		Assert.Equal(new Vector3(hero == "zed" ? 5.1f : 0.1f, 16.5f, 0), Hero.transform.position);
 		Assert.Contains("Label_Cooltime", Play.Input("wait 0.1; show"));
+
+		// The key held past the first move makes no second one.
+		Play.Load("evade", hero: hero);
+		Play.Input("wait 0.1; stick 1 0; wait 0.04; stick off");
+		for (int i = 0; i < 25; i++)
+		{
+			UnityEngine.Input.Keys.Add(KeyCode.D);
+			Play.Input("wait 0.02");
+		}
+		Assert.Contains(mark, Play.Input("show"));
 	}
 
 	[Fact]

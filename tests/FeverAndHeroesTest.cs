@@ -33,13 +33,32 @@ public class FeverAndHeroesTest
 		Assert.DoesNotContain("FeverZone", screen);
 	}
 
-	[Fact]
-	public void CatchesFillTheGaugeThatFiresTheUltimate()
+	[Theory]
+	[InlineData("blitz")]
+	[InlineData("thresh")]
+	public void CatchesFillTheGaugeThatFiresTheUltimate(string character)
 	{
-		Play.OneEnemy("arcade", 0, 6);
+		Play.OneEnemy("arcade", 0, 6, character: character);
 		GameObject.Find("GameEngine").GetComponent<GameEngine>().UltStatus(9);
 		Assert.Contains("Ult 15", Play.Input("drag 0 -3 0 6; wait 0.5; show"));
+		// The caught minion dies once to the ultimate: one gold, one kill.
+		Assert.Equal(1, GameEngine.Gold);
+		Assert.Equal(0, GameEngine.nCurrentMinion);
 		Assert.DoesNotContain("Ult 15", Play.Input("wait 1; show"));
+	}
+
+	[Fact]
+	public void ThreshsSlowWearsOffAfterASecondHit()
+	{
+		GameObject hero = Play.OneEnemy("arcade", 2, 12, "Annie", "thresh");
+		GameEngine engine = GameObject.Find("GameEngine").GetComponent<GameEngine>();
+		engine.UltStatus(10);
+		Play.Input("wait 1.5");
+		engine.UltStatus(10);
+		Play.Input("wait 7");
+		Vector3 last = hero.transform.position;
+		Play.Input("wait 0.5");
+		Assert.InRange((hero.transform.position - last).magnitude, 0.5f, 5);
 	}
 
 	[Theory]
@@ -80,6 +99,21 @@ public class FeverAndHeroesTest
 	{
 		Play.OneEnemy("arcade", 0, 18, name);
 		Assert.True(Play.Until(() => Play.Input("show").Contains(ability), 4));
+	}
+
+	[Fact]
+	public void LeblancLeavesANewSigilOnEachCast()
+	{
+		Play.OneEnemy("arcade", 0, 18, "Leblanc");
+		bool had = false;
+		int sigils = 0;
+		Assert.True(Play.Until(() =>
+		{
+			bool has = GameObject.Find("Leblanc_Sigil(Clone)") != null;
+			if (has && !had) sigils++;
+			had = has;
+			return sigils == 3;
+		}, 12));
 	}
 
 	[Fact]

@@ -81,6 +81,7 @@ namespace UnityEngine
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static float Min(float a, float b) => Math.Min(a, b);
 		public static int Min(int a, int b) => Math.Min(a, b);
+		public static int Max(int a, int b) => Math.Max(a, b);
 		public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}
