@@ -950,16 +950,17 @@ public class Player : MonoBehaviour {
             y += playerPos[j].y - playerPos[j - 1].y;
             
 		}
+        int gaps = Mathf.Max(playerPos.Count - 1, 1);
         if (GameEngine.character == CharacterType.Thresh)
         {
             // The summed frame-to-frame movement is divided by the gaps between the samples (19
             // for 20), giving the average step per frame. For example, a total of 3.8 units in x
             // over 20 samples gives an x step of 0.2.
-            avg = new Vector3(x / Mathf.Max(playerPos.Count - 1, 1), y / Mathf.Max(playerPos.Count - 1, 1), 0);
+            avg = new Vector3(x / gaps, y / gaps, 0);
         }
         else
         {
-            avg = new Vector3(x / Mathf.Max(playerPos.Count - 1, 1), y / Mathf.Max(playerPos.Count - 1, 1), 0);
+            avg = new Vector3(x / gaps, y / gaps, 0);
         }
 		
 		//make it less accurate
