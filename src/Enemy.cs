@@ -261,7 +261,7 @@ public class Enemy : MonoBehaviour {
         Dash();
         ZedSkill();
         YasuoSkill();
-        LebalncSkill();
+        LeblancSkill();
 
         // Once below y 0, ability timers stop and Morgana's shield is dropped.
         if (transform.position.y < 0f)
@@ -415,7 +415,7 @@ public class Enemy : MonoBehaviour {
         
     }
     /*Leblanc Code Start*/
-    void LebalncSkill()
+    void LeblancSkill()
     {
         if (gameObject.name == "Leblanc(Clone)")
         {
@@ -445,7 +445,7 @@ public class Enemy : MonoBehaviour {
                         GameEngine.SFX.PlayOneShot(Global.Leblanc_w_Start);
                         Distortion = Instantiate(Global.Leblanc_Sigil);
                         Distortion.transform.position = transform.position;
-                        // The start position is stored so ReturnLebalnc can jump back to it.
+                        // The start position is stored so ReturnLeblanc can jump back to it.
                         sigilPos = transform.position;
                         bSigil = true;
                     }
@@ -466,7 +466,7 @@ public class Enemy : MonoBehaviour {
                     int random = Random.Range(0, 2);
                     if(random == 0)
                     {
-                        StartCoroutine(ReturnLebalnc());
+                        StartCoroutine(ReturnLeblanc());
                     }
                     else
                     {
@@ -486,7 +486,7 @@ public class Enemy : MonoBehaviour {
         StartCoroutine("SkillTimer");
     }
 
-    IEnumerator ReturnLebalnc()
+    IEnumerator ReturnLeblanc()
     {
         float ReturnTime = Random.Range(0.1f, 1f);
         yield return new WaitForSeconds(ReturnTime);

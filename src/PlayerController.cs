@@ -366,7 +366,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Adds HP and caps it at HPMax. No lower bound is applied.
     /// </summary>
-    public void RetoreHP(int HP)
+    public void RestoreHP(int HP)
     {
         CurrentHP += HP;
 
@@ -1176,7 +1176,7 @@ public class PlayerController : MonoBehaviour
             GameEngine.getHPPack++;
             GameEngine.HpPackLimit -= 1;
 
-            RetoreHP(HP_Restore);
+            RestoreHP(HP_Restore);
             StartCoroutine(engine.GenerateHPPack());
         }
         else if (col.gameObject.name == "Evade_Gold(Clone)")
