@@ -521,7 +521,7 @@ public class Player : MonoBehaviour {
             // grows by one, and the new object is used at once.
             if (ObjectPool.Lightnings[ObjectPool.Lightnings.Count - 1].activeInHierarchy)
             {                                           // ARRAY BOUND CHECK
-                GameObject lightning = Instantiate (Global.Lightning) as GameObject;
+                GameObject lightning = Instantiate (Global.Lightning);
                 ObjectPool.Lightnings.Add(lightning);
                 lightning.SetActive(true);
                 lightning.transform.position = MeleePos;
@@ -529,7 +529,7 @@ public class Player : MonoBehaviour {
         }
         else
         {
-            GameObject lightning = Instantiate(Global.Lightning) as GameObject;
+            GameObject lightning = Instantiate(Global.Lightning);
             // The first call creates the pool's first object. Later calls reuse it once it has
             // been deactivated.
             ObjectPool.Lightnings.Add(lightning);  // at least it makes array's length to 1. 
@@ -554,7 +554,7 @@ public class Player : MonoBehaviour {
             }
             if (ObjectPool.ThreshMelee[ObjectPool.ThreshMelee.Count - 1].activeInHierarchy)
             {                                           // ARRAY BOUND CHECK
-                GameObject attack = Instantiate(Global.ThreshAttack) as GameObject;
+                GameObject attack = Instantiate(Global.ThreshAttack);
                 ObjectPool.ThreshMelee.Add(attack);
                 attack.SetActive(true);
                 attack.transform.position = MeleePos;
@@ -562,7 +562,7 @@ public class Player : MonoBehaviour {
         }
         else
         {
-            GameObject attack = Instantiate(Global.ThreshAttack) as GameObject;
+            GameObject attack = Instantiate(Global.ThreshAttack);
             ObjectPool.ThreshMelee.Add(attack);  // at least it makes array's length to 1. 
             attack.SetActive(true);
 
@@ -585,7 +585,7 @@ public class Player : MonoBehaviour {
             }
             if (ObjectPool.NautilMelee[ObjectPool.NautilMelee.Count - 1].activeInHierarchy)
             {                                           // ARRAY BOUND CHECK
-                GameObject attack = Instantiate(Global.NautilAttack) as GameObject;
+                GameObject attack = Instantiate(Global.NautilAttack);
                 ObjectPool.NautilMelee.Add(attack);
                 attack.SetActive(true);
                 attack.transform.position = MeleePos;
@@ -593,7 +593,7 @@ public class Player : MonoBehaviour {
         }
         else
         {
-            GameObject attack = Instantiate(Global.NautilAttack) as GameObject;
+            GameObject attack = Instantiate(Global.NautilAttack);
             ObjectPool.NautilMelee.Add(attack);  // at least it makes array's length to 1. 
             attack.SetActive(true);
 

@@ -137,7 +137,7 @@ public class PlayerController : MonoBehaviour
         pool = GameObject.Find("ObjectPool").GetComponent<ObjectPool>();
         anim = GetComponent<Animator>();
         MoveArrow = Instantiate(Global.MoveArrow);
-        FlashEffect = Instantiate(Global.Flash) as GameObject;
+        FlashEffect = Instantiate(Global.Flash);
 
         CooltimeSprite = GameObject.Find("CoolTime").GetComponent<UISprite>();
         Cooltime = GameObject.Find("Label_Cooltime").GetComponent<UILabel>();
@@ -714,7 +714,7 @@ public class PlayerController : MonoBehaviour
                 SkillButton_Circle.SetActive(true);
 
                 GameEngine.SFX.PlayOneShot(Global.Zed_w_Start);
-                ZedShadow = Instantiate(Global.Zed_Shadow) as GameObject;
+                ZedShadow = Instantiate(Global.Zed_Shadow);
                 ZedShadow.GetComponent<Animator>().SetTrigger("isIdle");
                 zedShadow_Body = ZedShadow.transform.Find("Zed_Body").gameObject;
                 zedShadow_Body.SetActive(false);
@@ -738,9 +738,9 @@ public class PlayerController : MonoBehaviour
 
                 StopCoroutine("ShadowDisappear");
 
-                GameObject ZedShadowEffect = Instantiate(Global.Zed_ShadowEffect) as GameObject;
+                GameObject ZedShadowEffect = Instantiate(Global.Zed_ShadowEffect);
                 ZedShadowEffect.transform.position = position;
-                GameObject ZedEffect = Instantiate(Global.Zed_ShadowEffect) as GameObject;
+                GameObject ZedEffect = Instantiate(Global.Zed_ShadowEffect);
                 ZedEffect.transform.position = transform.position;
                 ZedShadow.transform.position = transform.position;
                 transform.position = position;
@@ -765,7 +765,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(4f);
 
         GameEngine.SFX.PlayOneShot(Global.Zed_w_Disappear);
-        GameObject ZedShadowEffect = Instantiate(Global.Zed_ShadowEffect) as GameObject;
+        GameObject ZedShadowEffect = Instantiate(Global.Zed_ShadowEffect);
         ZedShadowEffect.transform.position = ZedShadow.transform.position;
 
         if (ZedShadow != null)
@@ -818,7 +818,7 @@ public class PlayerController : MonoBehaviour
                 SkillButton_Circle.SetActive(true);
 
                 GameEngine.SFX.PlayOneShot(Global.Leblanc_w_Start);
-                Distortion = Instantiate(Global.Leblanc_Sigil) as GameObject;
+                Distortion = Instantiate(Global.Leblanc_Sigil);
                 Distortion.transform.position = transform.position;
                 sigilPos = transform.position;
 
@@ -835,7 +835,7 @@ public class PlayerController : MonoBehaviour
                 StopCoroutine("SigilDisappear");
 
                 GameEngine.SFX.PlayOneShot(Global.Leblanc_w_Return);
-                GameObject ReturnEffect = Instantiate(Global.Leblanc_ReturnEffect) as GameObject;
+                GameObject ReturnEffect = Instantiate(Global.Leblanc_ReturnEffect);
                 ReturnEffect.transform.position = transform.position;
 
                 if (Distortion != null)
@@ -1236,7 +1236,7 @@ public class PlayerController : MonoBehaviour
             // Reaching this point means every pooled entry is active.
             if (ObjectPool.GetRestoreHP[ObjectPool.GetRestoreHP.Count - 1].activeInHierarchy)
             {
-                GameObject getParticle = Instantiate(Global.Get_HPEffect) as GameObject;
+                GameObject getParticle = Instantiate(Global.Get_HPEffect);
                 ObjectPool.GetRestoreHP.Add(getParticle);
                 getParticle.SetActive(true);
                 getParticle.transform.position = transform.position;
@@ -1244,7 +1244,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameObject getParticle = Instantiate(Global.Get_HPEffect) as GameObject;
+            GameObject getParticle = Instantiate(Global.Get_HPEffect);
             ObjectPool.GetRestoreHP.Add(getParticle);
             getParticle.SetActive(true);
             getParticle.transform.position = transform.position;
@@ -1270,7 +1270,7 @@ public class PlayerController : MonoBehaviour
 
             if (ObjectPool.GoldParticles[ObjectPool.GoldParticles.Count - 1].activeInHierarchy)
             {
-                GameObject getCoinParticle = Instantiate(Global.CoinParticle) as GameObject;
+                GameObject getCoinParticle = Instantiate(Global.CoinParticle);
                 ObjectPool.GoldParticles.Add(getCoinParticle);
                 getCoinParticle.SetActive(true);
                 getCoinParticle.transform.position = transform.position;
@@ -1278,7 +1278,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameObject getCoinParticle = Instantiate(Global.CoinParticle) as GameObject;
+            GameObject getCoinParticle = Instantiate(Global.CoinParticle);
             ObjectPool.GoldParticles.Add(getCoinParticle);
             getCoinParticle.SetActive(true);
             getCoinParticle.transform.position = transform.position;
@@ -1304,7 +1304,7 @@ public class PlayerController : MonoBehaviour
 
             if (ObjectPool.GetCooldown[ObjectPool.GetCooldown.Count - 1].activeInHierarchy)
             {
-                GameObject getCooltime = Instantiate(Global.Get_CooltimeEffect) as GameObject;
+                GameObject getCooltime = Instantiate(Global.Get_CooltimeEffect);
                 ObjectPool.GetCooldown.Add(getCooltime);
                 getCooltime.SetActive(true);
                 getCooltime.transform.position = transform.position;
@@ -1312,7 +1312,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameObject getCooltime = Instantiate(Global.Get_CooltimeEffect) as GameObject;
+            GameObject getCooltime = Instantiate(Global.Get_CooltimeEffect);
             ObjectPool.GetCooldown.Add(getCooltime);
             getCooltime.SetActive(true);
             getCooltime.transform.position = transform.position;
