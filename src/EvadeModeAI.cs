@@ -176,7 +176,7 @@ public class EvadeModeAI : MonoBehaviour {
                             GameEngine.grade = 0;
                             GameEngine.ComboSystem();
                         }
-                        if (GameEngine.gameType == GameType.ARCADE | GameEngine.gameType == GameType.GRAB)
+                        if (GameEngine.gameType == GameType.ARCADE || GameEngine.gameType == GameType.GRAB)
                         {
                             engine.MinusMana(GameEngine.GrabCost);
                         }

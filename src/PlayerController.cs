@@ -314,7 +314,7 @@ public class PlayerController : MonoBehaviour
 
         // Types 0 and 1 share Skill. MoveFlash moves type 1, and UseSkill drives the dash for type
         // 0.
-        if (HeroType == 0 | HeroType == 1)
+        if (HeroType == 0 || HeroType == 1)
         {
             EventDelegate.Add(SkillButton.onClick, () => { Skill(); });
         }
@@ -448,7 +448,7 @@ public class PlayerController : MonoBehaviour
         {
             if (!bGrabbed && !usedSkill)
             {
-                if ((HeroType == 0 | HeroType == 1))
+                if (HeroType == 0 || HeroType == 1)
                     Skill();
                 else if (HeroType == 2)
                     LeblancSkill();
@@ -959,7 +959,7 @@ public class PlayerController : MonoBehaviour
     {
         if (bSkilling && !bZhonya)
         {
-            if (HeroType == 0 | HeroType == 2)
+            if (HeroType == 0 || HeroType == 2)
             {
                 if (trans.position != pos)
                 {
