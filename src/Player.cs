@@ -243,9 +243,6 @@ public class Player : MonoBehaviour {
             {
                 Touch touch = Input.GetTouch(i);
 
-                //GET TOUCH POSITION
-                Vector3 position = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 0));
-
                 //PUT FINAL TOUCH
                 currentTouch = touch;
             }

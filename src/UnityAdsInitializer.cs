@@ -16,8 +16,6 @@ public class UnityAdsInitializer : MonoBehaviour
     void Start()
     {
 
-        string gameId = null;
-
-        gameId = androidGameId;
+        string gameId = androidGameId;
     }
 }
